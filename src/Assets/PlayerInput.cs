@@ -1,0 +1,7 @@
+using Mirror;
+using UnityEngine;
+
+public class PlayerInput : NetworkBehaviour
+{
+    public InputActions playerActions;
+}
