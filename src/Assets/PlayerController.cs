@@ -19,7 +19,7 @@ public class PlayerController : NetworkBehaviour
     private Vector3 currentVelocity;
     private void Awake()
     {
-        playerInput = new PlayerInput();
+        playerInput = GetComponent<PlayerInput>();
     }
     void Start()
     {
@@ -28,20 +28,20 @@ public class PlayerController : NetworkBehaviour
 
     private void OnEnable()
     {
-        playerInput.Enable();
+        playerInput.playerActions.Enable();
     }
 
 
     private void OnDisable()
     {
-        playerInput.Disable();
+        playerInput.playerActions.Disable();
     }
     
     void Update()
     {
         if (!isLocalPlayer) { return; }
 
-        inputAxis = playerInput.Player.Move.ReadValue<Vector2>();
+        inputAxis = playerInput.playerActions.Move.ReadValue<Vector2>();
 
         Vector2 newAxis = new Vector2(inputAxis.x, inputAxis.y);
         CmdSetInput(newAxis);

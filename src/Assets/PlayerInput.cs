@@ -3,5 +3,5 @@ using UnityEngine;
 
 public class PlayerInput : NetworkBehaviour
 {
-    public InputActions playerActions;
+    public InputActions playerActions = new InputActions();
 }

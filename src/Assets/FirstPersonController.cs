@@ -1,7 +1,7 @@
 using Mirror;
 using UnityEngine;
 
-public class PlayerController : NetworkBehaviour
+public class FirstPersonController : NetworkBehaviour
 {
     public Rigidbody rb;
     public float movementSpeed = 12f;
