@@ -82,7 +82,7 @@ public class PlayerController : NetworkBehaviour
         bool lastState = hat.activeSelf;
         bool newState = !lastState;
 
-
+        hat.SetActive(newState);
         RpcShowHat(newState);
 
     }
