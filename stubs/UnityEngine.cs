@@ -114,4 +114,4 @@ public static class Input
     public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
 }
 
-public static class Time { public static float fixedDeltaTime = 0.02f; }
+public static class Time { public static float fixedDeltaTime = 0.02f, deltaTime = 0.02f; }

@@ -29,14 +29,17 @@ public class JobTests
     }
 
     [Fact]
-    public void FirstPersonTurnsMovesAlongNewFacingAndJumpsOncePerPress()
+    public void FirstPersonTurnsMovesAlongNewFacingAndJumpsOncePerPressFromTheGround()
     {
         var player = Host.SpawnPlayer(true);
         Host.Frame(player, "90");
-        Assert.StartsWith("velocity (12, -9.81, 0)", Host.Frame(player, "w"));
+        Assert.StartsWith("velocity (12, -0.39, 0)", Host.Frame(player, "w"));
         Assert.StartsWith("velocity (0, 5, 0)", Host.Frame(player, "space"));
-        Assert.StartsWith("velocity (0, -9.81, 0)", Host.Frame(player, "space"));
+        Assert.StartsWith("velocity (0, 4.8, 0)", Host.Frame(player, "space"));
         Host.Frame(player, "");
+        player.transform.position = Vector3.up;
+        Assert.StartsWith("velocity (0, 4.41, 0)", Host.Frame(player, "space"));
+        player.transform.position = Vector3.zero;
         Assert.StartsWith("velocity (0, 5, 0)", Host.Frame(player, "space"));
     }
 

@@ -36,7 +36,7 @@ public class FirstPersonController : NetworkBehaviour
         Vector3 rightMovement = transform.right * (moveInput.x * movementSpeed);
 
         // Move the player.
-        rb.velocity = forwardMovement + rightMovement + Physics.gravity;
+        rb.velocity = forwardMovement + rightMovement + Vector3.up * rb.velocity.y + Physics.gravity * Time.deltaTime;
 
         // Rotate the player.
         Vector2 lookInput = _playerInput.playerActions.Look.ReadValue<Vector2>();
@@ -49,8 +49,8 @@ public class FirstPersonController : NetworkBehaviour
         // Check if the player is jumping.
         bool isJumping = _playerInput.playerActions.Jump.ReadValue<float>() > 0.1f;
 
-        // If the player is jumping and jump time hasn't been reset...
-        if (isJumping && _jumpTime <= 0)
+        // If the player is grounded and jumping and jump time hasn't been reset...
+        if (isJumping && _jumpTime <= 0 && _isGrounded)
         {
             // Apply upward force.
             rb.velocity = Vector3.up * jumpForce;
