@@ -43,8 +43,7 @@ public class PlayerController : NetworkBehaviour
 
         inputAxis = playerInput.playerActions.Move.ReadValue<Vector2>();
 
-        Vector2 newAxis = new Vector2(inputAxis.x, inputAxis.y);
-        CmdSetInput(newAxis);
+        CmdSetInput(inputAxis);
 
         if (Input.GetKeyDown(KeyCode.Space))
         {
