@@ -1,10 +1,10 @@
-// Tests of the jobs and their rules, through the host; one class, as the stand-ins hold static state.
+// Tests of the scripts and their rules, through the host; one class, as the stand-ins hold static state.
 using System.Linq;
 using Mirror;
 using UnityEngine;
 using Xunit;
 
-public class JobTests
+public class SceneTests
 {
     [Fact]
     public void ServerStartSpawnsSpheresAtSpawnPoint()
